@@ -155,12 +155,13 @@ public class JobTests
     [Fact]
     public void L1_LevelStartsWithTheChosenRickshawAndACountdown()
     {
-        string[] show = Run("click menu play", "wait 0.02", "show", "wait 1", "show", "click player mainmenu", "click menu nextrick", "click menu play", "show");
+        string[] show = Run("click menu play", "wait 0.02", "show", "wait 1", "show", "click player mainmenu", "click menu nextrick", "click menu soundOnButtonMethod", "click menu play", "show");
         Assert.Contains("AdsManager.HideBanner", show[0]);
         Assert.Contains("selectedRickShaw1: on\nselectedRickShaw2: off\ntimertext: on text 1:20", show[0]);
         Assert.Contains("level 1 timeScale 1 volume 0.5 ", show[0]);
         Assert.Contains("timertext: on text 1:19", show[1]);
         Assert.Contains("selectedRickShaw1: off\nselectedRickShaw2: on", show[2]);
+        Assert.Contains("level 1 timeScale 1 volume 0 ", show[2]);
     }
 
     [Fact]
@@ -209,12 +210,19 @@ public class JobTests
     [Fact]
     public void L5_LevelFailsThreeSecondsAfterTheTimeIsOut()
     {
-        string[] show = Run("click menu play", "wait 82.9", "show", "wait 0.2", "show", "wait 5");
+        string[] show = Run("click menu play", "wait 82.9", "show", "wait 0.2", "show", "wait 5", "key Escape", "click player resume", "wait 3.1");
         Assert.Contains("lvlfail: off", show[0]);
         Assert.Contains("text 0:0", show[0]);
         Assert.Contains("lvlfail: on\nbuttons: off", show[1]);
         Assert.Contains("level 1 timeScale 0 volume 0.1 ", show[1]);
         Assert.Equal(1, Count(show, "AdsManager.ShowUnityInterstitial"));
+
+        show = Run("click menu soundOnButtonMethod", "click menu play", "wait 79", "enter endpoint", "wait 5.1", "show", "click player restart", "wait 83.1", "show");
+        Assert.Contains("lvlcom1: on", show[0]);
+        Assert.Contains("lvlfail: off", show[0]);
+        Assert.Contains("level 1 timeScale 0 volume 0 ", show[0]);
+        Assert.Contains("lvlfail: on", show[1]);
+        Assert.Contains("level 1 timeScale 0 volume 0 ", show[1]);
     }
 
     [Fact]
@@ -260,13 +268,15 @@ public class JobTests
     [Fact]
     public void L9_WalkerStopsWhenTouchedAndWalksOnFromTheWaypointBefore()
     {
-        string[] show = Run("click menu play", "wait 3", "enter walker", "show", "wait 3", "show", "exit walker", "wait 4.9", "show", "wait 1.1", "show");
+        string[] show = Run("click menu play", "wait 3", "enter walker", "show", "wait 3", "show", "exit walker", "wait 4.9", "show", "wait 1.1", "show",
+            "enter walker", "exit walker", "wait 2", "enter walker", "wait 4", "show");
         Assert.StartsWith("walker: on waypoint 5 ", Line(show[0], "walker"));
         Assert.EndsWith(" animation stopped", Line(show[0], "walker"));
         Assert.Equal(Line(show[0], "walker"), Line(show[1], "walker"));
         Assert.Equal(Line(show[0], "walker"), Line(show[2], "walker"));
         Assert.StartsWith("walker: on waypoint 4 ", Line(show[3], "walker"));
         Assert.DoesNotContain("stopped", Line(show[3], "walker"));
+        Assert.EndsWith(" animation stopped", Line(show[4], "walker"));
     }
 
     [Fact]
@@ -280,7 +290,7 @@ public class JobTests
     }
 
     [Fact]
-    public void CompletingLevelsTwoToNineSavesTheNextLockAndLevelFiveFreesRickshawTwo()
+    public void CompletingLevelsTwoToTenSavesTheNextLockAndLevelFiveFreesRickshawTwo()
     {
         List<string> commands = new List<string> { "click menu nextrick", "click menu nextlevel1" };
         for (int level = 2; level <= 9; level++)
@@ -296,18 +306,22 @@ public class JobTests
             Assert.Contains("cam2: off\ncam3: on", part);
             Assert.Contains("level " + level + " timeScale 0 volume 0.01 prefs lock=" + (level + 1) + " rick1=1" + (level >= 5 ? " unlock=1" : "") + "\n", part);
         }
-        Assert.Contains("lvlcom1: off", show[8]);
-        Assert.Contains("level 10 timeScale 1 volume 0.01 prefs lock=10 ", show[8]);
+        Assert.Contains("lvlcom1: on", show[8]);
+        Assert.Contains("level 10 timeScale 0 volume 0.01 prefs lock=10 ", show[8]);
         Assert.Contains("lock2: off\nlock3: off\nlock4: off\nlock5: off\nlock6: off\nlock7: off\nlock8: off\nlock9: off\nlock10: off", show[9]);
         Assert.Contains("rickshawlock: off\nplayselec: on", show[9]);
         Assert.Equal(0, Count(show, "AdsManager.ShowUnityInterstitial"));
     }
 
     [Fact]
-    public void WalkerTouchedAtTheLastWaypointWalksOnFromWaypointOne()
+    public void WalkerTouchedAtTheFirstOrLastWaypointWalksOnFromWaypointOne()
     {
         string[] show = Run("click menu play", "wait 31.5", "enter walker", "show", "exit walker", "wait 6.1", "show");
         Assert.StartsWith("walker: on waypoint 58 ", Line(show[0], "walker"));
+        Assert.StartsWith("walker: on waypoint 1 ", Line(show[1], "walker"));
+
+        show = Run("click menu play", "enter walker", "show", "exit walker", "wait 5.6", "show");
+        Assert.StartsWith("walker: on waypoint 0 ", Line(show[0], "walker"));
         Assert.StartsWith("walker: on waypoint 1 ", Line(show[1], "walker"));
     }
 }

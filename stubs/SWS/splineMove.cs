@@ -34,7 +34,7 @@ namespace SWS
 
         public void StartMove()
         {
-            target = (startPoint + waypoints.Length) % waypoints.Length;
+            target = startPoint;
             if (!moveToPath)
             {
                 transform.position = waypoints[target];

@@ -123,6 +123,16 @@ namespace UnityEngine
             PlayerLoop.Schedule(this, methodName, time, repeatRate);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            PlayerLoop.invocations.RemoveAll(i => i.target == this && i.method == methodName);
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return PlayerLoop.invocations.Exists(i => i.target == this && i.method == methodName);
+        }
+
         public static void print(object message)
         {
             Console.WriteLine(message);

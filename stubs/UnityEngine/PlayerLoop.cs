@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        class Invocation
+        internal class Invocation
         {
             public MonoBehaviour target;
             public string method;
@@ -22,7 +22,7 @@ namespace UnityEngine
         public static readonly List<GameObject> objects = new List<GameObject>();
         public static KeyCode key;
         internal static int levelToLoad = -1;
-        static readonly List<Invocation> invocations = new List<Invocation>();
+        internal static readonly List<Invocation> invocations = new List<Invocation>();
         static double time;
 
         internal static void Schedule(MonoBehaviour target, string method, float delay, float rate)

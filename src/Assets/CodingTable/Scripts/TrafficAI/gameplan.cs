@@ -28,7 +28,7 @@ public class gameplan : MonoBehaviour {
 
         Time.timeScale = 1f;
 
-        AudioListener.volume = 0.5f;
+        AudioListener.volume = PlayerPrefs.GetString("isVolume") == "off" ? 0 : 0.5f;
 
         AdsManager.HideBanner();
 
@@ -91,6 +91,7 @@ public class gameplan : MonoBehaviour {
             buttons.SetActive(false);
             speedlow = 1;
             RPB.levelcomp1 = 0;
+            CancelInvoke("dec");
 
             if (PlayerPrefs.GetInt("rick1") == 0)
             {
@@ -132,7 +133,7 @@ public class gameplan : MonoBehaviour {
             {
                 Invoke("levelcomp8", 5);
             }
-            if (Application.loadedLevel == 9)
+            if (Application.loadedLevel == 9 || Application.loadedLevel == 10)
             {
                 Invoke("levelcomp9", 5);
             }
@@ -148,7 +149,7 @@ public class gameplan : MonoBehaviour {
 
             print("whattttttttttttttttt");
             RPB.levelcomp1 = 0;
-            AudioListener.volume = 0.01f;
+            AudioListener.volume = PlayerPrefs.GetString("isVolume") == "off" ? 0 : 0.01f;
 
         }
 
@@ -162,7 +163,7 @@ public class gameplan : MonoBehaviour {
         {
             showpausepanel();
         }
-        if (starttime == 0)
+        if (starttime == 0 && !lvlfail.activeSelf && !IsInvoking("levelfail"))
         {
            
             Invoke("levelfail",3);
@@ -271,7 +272,7 @@ public class gameplan : MonoBehaviour {
     {
         AdsManager.ShowUnityInterstitial();
         buttons.SetActive(false);
-        AudioListener.volume = 0.1f;
+        AudioListener.volume = PlayerPrefs.GetString("isVolume") == "off" ? 0 : 0.1f;
         lvlfail.SetActive(true);
         Time.timeScale =0;
        

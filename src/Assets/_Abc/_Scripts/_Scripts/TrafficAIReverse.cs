@@ -20,6 +20,7 @@ public class TrafficAIReverse : MonoBehaviour {
             {
 
             print("Hit..............................");
+                CancelInvoke("restart");
                 obj.gameObject.GetComponent<SWS.splineMove>().Stop();
                 walk.gameObject.GetComponent<Animation>().enabled = false;
 
@@ -38,7 +39,7 @@ public class TrafficAIReverse : MonoBehaviour {
         public void restart()
         {
         temppoint = obj.gameObject.GetComponent<SWS.splineMove>().currentPoint;
-        if(temppoint == 58)
+        if(temppoint == 58 || temppoint == 0)
         {
             temppoint = 1;
         }
