@@ -12,9 +12,9 @@ using UnityEngine;
 
         }
 
-    void OnTriggerEnter(Collider Horan   )
+    void OnTriggerEnter(Collider other)
         {
-            if (Horan.gameObject.tag == "vehicle")
+            if (other.gameObject.tag == "vehicle")
             {
               
                 aud = GetComponentInParent<AudioSource>();

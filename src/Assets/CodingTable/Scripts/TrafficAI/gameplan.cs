@@ -387,9 +387,9 @@ public class gameplan : MonoBehaviour {
       
     }
 
-    void OnTriggerExit(Collider com1)
+    void OnTriggerExit(Collider other)
     {
-        if (com1.gameObject.tag == "female")
+        if (other.gameObject.tag == "female")
         {
        
 
@@ -397,7 +397,7 @@ public class gameplan : MonoBehaviour {
            
         }
 
-        if (com1.gameObject.tag == "female2")
+        if (other.gameObject.tag == "female2")
         {
 
             idlefemale2.GetComponent<Animation>().Play("idle");
@@ -406,7 +406,7 @@ public class gameplan : MonoBehaviour {
         }
 
 
-        if (com1.gameObject.tag == "male2")
+        if (other.gameObject.tag == "male2")
         {
 
             idlemale2.GetComponent<Animation>().Play("maleIdle");
@@ -414,7 +414,7 @@ public class gameplan : MonoBehaviour {
 
         }
 
-        if (com1.gameObject.tag == "male")
+        if (other.gameObject.tag == "male")
         {
 
          
@@ -437,18 +437,18 @@ public class gameplan : MonoBehaviour {
         idlefemale.GetComponent<Animation>().Play("idle");
     }
 
-    void OnTriggerEnter(Collider com1)
+    void OnTriggerEnter(Collider other)
     {
-        if (com1.gameObject.tag == "female")
+        if (other.gameObject.tag == "female")
         {
             idlefemale.GetComponent<Animation>().Play("getHit");
         }
 
-        if (com1.gameObject.tag == "female2")
+        if (other.gameObject.tag == "female2")
         {
             idlefemale.GetComponent<Animation>().Play("getHit");
         }
-        if (com1.gameObject.tag == "male")
+        if (other.gameObject.tag == "male")
         {
             idleman.GetComponent<Animation>().Play("maleGetHit");
 
@@ -456,23 +456,23 @@ public class gameplan : MonoBehaviour {
             print("whattttttttttttttttt");
         }
 
-        if (com1.gameObject.tag == "Target1")
+        if (other.gameObject.tag == "Target1")
         {
             Destroy(target1);
         }
-        if (com1.gameObject.tag == "Target2")
+        if (other.gameObject.tag == "Target2")
         {
             Destroy(target2);
         }
-        if (com1.gameObject.tag == "Target3")
+        if (other.gameObject.tag == "Target3")
         {
             Destroy(target3);
         }
-        if (com1.gameObject.tag == "Target4")
+        if (other.gameObject.tag == "Target4")
         {
             Destroy(target4);
         }
-        if (com1.gameObject.tag == "Target5")
+        if (other.gameObject.tag == "Target5")
         {
             Destroy(target5);
         }

@@ -14,9 +14,9 @@ public class TrafficAIReverse : MonoBehaviour {
 	private void Update () {
 	}
 
-    void OnTriggerEnter(Collider AI) {
+    void OnTriggerEnter(Collider other) {
 
-               if (AI.gameObject.tag=="vehicle")
+               if (other.gameObject.tag=="vehicle")
             {
 
             print("Hit..............................");
@@ -26,9 +26,9 @@ public class TrafficAIReverse : MonoBehaviour {
 
             }
     }
-    void OnTriggerExit(Collider AI)
+    void OnTriggerExit(Collider other)
         {
-            if (AI.gameObject.tag == "vehicle")
+            if (other.gameObject.tag == "vehicle")
             {        
                 Invoke("restart", 5);
             }
