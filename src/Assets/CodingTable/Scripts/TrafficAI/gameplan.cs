@@ -154,9 +154,8 @@ public class gameplan : MonoBehaviour {
         }
 
 
-        float timerlap = starttime;
-        string minutesNum = ((int)timerlap / 60).ToString();
-        string secondsNum = (timerlap % 60).ToString("f0");
+        string minutesNum = ((int)starttime / 60).ToString();
+        string secondsNum = (starttime % 60).ToString("f0");
         timertext.text = minutesNum + ":" + secondsNum;
 
         if (Input.GetKey(KeyCode.Escape))
