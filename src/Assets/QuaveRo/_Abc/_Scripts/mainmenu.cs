@@ -19,7 +19,7 @@ public class mainmenu : MonoBehaviour
 
     public GameObject next, prev, mainview;
 
-    static bool FtAd = true;
+    static bool firstAd = true;
     // Use this for initialization
     void Start()
     {
@@ -329,10 +329,10 @@ public class mainmenu : MonoBehaviour
         Time.timeScale = 1;
         loading.SetActive(true);
         Application.LoadLevel("level1");
-        if (FtAd)
+        if (firstAd)
         {
             AdsManager.ShowAdmobInterstitial();
-            FtAd = false;
+            firstAd = false;
         }
     }
     public void nextlevel1()
@@ -341,10 +341,10 @@ public class mainmenu : MonoBehaviour
 
         Time.timeScale = 1;
         Application.LoadLevel("level2");
-        if (FtAd)
+        if (firstAd)
         {
             AdsManager.ShowAdmobInterstitial();
-            FtAd = false;
+            firstAd = false;
         }
     }
     public void nextlevel2()
@@ -352,10 +352,10 @@ public class mainmenu : MonoBehaviour
         AudioListener.pause = false;
         Time.timeScale = 1;
         Application.LoadLevel("level3");
-        if (FtAd)
+        if (firstAd)
         {
             AdsManager.ShowAdmobInterstitial();
-            FtAd = false;
+            firstAd = false;
         }
     }
     public void nextlevel3()
@@ -364,10 +364,10 @@ public class mainmenu : MonoBehaviour
 
         Time.timeScale = 1;
         Application.LoadLevel("level4");
-        if (FtAd)
+        if (firstAd)
         {
             AdsManager.ShowAdmobInterstitial();
-            FtAd = false;
+            firstAd = false;
         }
     }
     public void nextlevel4()
@@ -384,10 +384,10 @@ public class mainmenu : MonoBehaviour
 
         Time.timeScale = 1;
         Application.LoadLevel("level6");
-        if (FtAd)
+        if (firstAd)
         {
             AdsManager.ShowAdmobInterstitial();
-            FtAd = false;
+            firstAd = false;
         }
     }
     public void nextlevel6()
@@ -396,10 +396,10 @@ public class mainmenu : MonoBehaviour
 
         Time.timeScale = 1;
         Application.LoadLevel("level7");
-        if (FtAd)
+        if (firstAd)
         {
             AdsManager.ShowAdmobInterstitial();
-            FtAd = false;
+            firstAd = false;
         }
     }
     public void nextlevel7()
@@ -408,10 +408,10 @@ public class mainmenu : MonoBehaviour
 
         Time.timeScale = 1;
         Application.LoadLevel("level8");
-        if (FtAd)
+        if (firstAd)
         {
             AdsManager.ShowAdmobInterstitial();
-            FtAd = false;
+            firstAd = false;
         }
     }
     public void nextlevel8()
@@ -420,10 +420,10 @@ public class mainmenu : MonoBehaviour
 
         Time.timeScale = 1;
         Application.LoadLevel("level9");
-        if (FtAd)
+        if (firstAd)
         {
             AdsManager.ShowAdmobInterstitial();
-            FtAd = false;
+            firstAd = false;
         }
     }
     public void nextlevel9()
@@ -432,10 +432,10 @@ public class mainmenu : MonoBehaviour
 
         Time.timeScale = 1;
         Application.LoadLevel("level10");
-        if (FtAd)
+        if (firstAd)
         {
             AdsManager.ShowAdmobInterstitial();
-            FtAd = false;
+            firstAd = false;
         }
     }
 
