@@ -37,7 +37,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M1_MenuOpensWithBannerAndTheLocksTheSavedLevelOpens()
+    public void MenuOpensWithBannerAndTheLocksTheSavedLevelOpens()
     {
         string[] show = Run("show", "click menu nextrick", "click menu play", "enter endpoint", "wait 5", "click player mainmenu", "show");
         Assert.Contains("AdsManager.ShowBanner", show[0]);
@@ -49,7 +49,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M2_SoundButtonsSaveTheChoiceAndItHoldsOnReopening()
+    public void SoundButtonsSaveTheChoiceAndItHoldsOnReopening()
     {
         string[] show = Run("click menu soundOnButtonMethod", "show", "click menu soundOffButtonMethod", "show",
             "click menu soundOnButtonMethod", "click menu menu", "show");
@@ -63,7 +63,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M3_EscapeTogglesTheQuitDialogExceptDuringRickshawSelection()
+    public void EscapeTogglesTheQuitDialogExceptDuringRickshawSelection()
     {
         string[] show = Run("key Escape", "show", "key Escape", "show", "click menu play1", "key Escape", "show", "click menu back",
             "click menu exit", "show", "click menu no", "show", "click menu showquit", "show", "click menu yes", "show");
@@ -82,7 +82,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M4_RickshawChoiceShowsTheLockedSecondRickshawAndBack()
+    public void RickshawChoiceShowsTheLockedSecondRickshawAndBack()
     {
         string[] show = Run("click menu play1", "show", "click menu nextrick", "show", "click menu prevrick", "show");
         Assert.Contains("rickshaselection: on", show[0]);
@@ -97,7 +97,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M5_PanelsOpenAndClose()
+    public void PanelsOpenAndClose()
     {
         string[] show = Run("click menu play2", "show", "click menu back", "show", "click menu play1", "click menu lvlselect", "show",
             "click menu start", "show", "click menu settings", "click menu showhelp", "show", "click menu menu", "show");
@@ -115,7 +115,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M6_LevelButtonsLoadTheirLevelAndOnlyTheFirstAsksForAnAd()
+    public void LevelButtonsLoadTheirLevelAndOnlyTheFirstAsksForAnAd()
     {
         string[] buttons = { "nextlevel4", "nextlevel", "nextlevel1", "nextlevel2", "nextlevel3", "nextlevel5", "nextlevel6", "nextlevel7", "nextlevel8", "nextlevel9", "playcheck", "play" };
         int[] levels = { 5, 1, 2, 3, 4, 6, 7, 8, 9, 10, 6, 1 };
@@ -137,7 +137,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M7_StoreLinksOpenTheirAddresses()
+    public void StoreLinksOpenTheirAddresses()
     {
         string[] show = Run("click menu moregames", "click menu rateUs");
         Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Sample+Studio\n", show[0]);
@@ -145,7 +145,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M8_ShowroomTurnsTheRickshawAndItsWheels()
+    public void ShowroomTurnsTheRickshawAndItsWheels()
     {
         string[] show = Run("wait 1", "show");
         Assert.Contains("rickshaw1: on rotation (0.0, 10.0, 0.0)", show[0]);
@@ -153,7 +153,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L1_LevelStartsWithTheChosenRickshawAndACountdown()
+    public void LevelStartsWithTheChosenRickshawAndACountdown()
     {
         string[] show = Run("click menu play", "wait 0.02", "show", "wait 1", "show", "click player mainmenu", "click menu nextrick", "click menu soundOnButtonMethod", "click menu play", "show");
         Assert.Contains("AdsManager.HideBanner", show[0]);
@@ -165,7 +165,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L2_PauseStopsTimeUntilResumedAndRestartAndMainMenuReload()
+    public void PauseStopsTimeUntilResumedAndRestartAndMainMenuReload()
     {
         string[] show = Run("click menu play", "wait 1", "key Escape", "show", "wait 2", "show", "click player resume", "wait 1", "show",
             "click player restart", "wait 0.02", "show", "key Escape", "click player mainmenu", "show");
@@ -184,7 +184,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L3_EndPointFinishesTheLevelAndFiveSecondsLaterShowsTheCompletePanel()
+    public void EndPointFinishesTheLevelAndFiveSecondsLaterShowsTheCompletePanel()
     {
         string[] show = Run("click menu play", "enter endpoint", "show", "wait 5", "show");
         Assert.Contains("lvlcom1: off", show[0]);
@@ -200,7 +200,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L4_NextButtonsLoadTheNextLevelAndSaveItsLock()
+    public void NextButtonsLoadTheNextLevelAndSaveItsLock()
     {
         string[] show = Run("click menu play", "click player next1", "show", "click player next9", "show");
         Assert.Contains("level 2 timeScale 1 volume 0.5 prefs lock=2 ", show[0]);
@@ -208,7 +208,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L5_LevelFailsThreeSecondsAfterTheTimeIsOut()
+    public void LevelFailsThreeSecondsAfterTheTimeIsOut()
     {
         string[] show = Run("click menu play", "wait 82.9", "show", "wait 0.2", "show", "wait 5", "key Escape", "click player resume", "wait 3.1");
         Assert.Contains("lvlfail: off", show[0]);
@@ -226,7 +226,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L6_PedestriansReactToTheRickshawAndGoIdleTwoSecondsAfter()
+    public void PedestriansReactToTheRickshawAndGoIdleTwoSecondsAfter()
     {
         string[] show = Run("click menu play", "enter idlefemale", "show", "exit idlefemale", "wait 1.9", "show", "wait 0.1", "show",
             "enter idleman", "show", "exit idleman", "wait 2", "show");
@@ -238,7 +238,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L7_TouchedTargetsLeaveTheScene()
+    public void TouchedTargetsLeaveTheScene()
     {
         List<string> commands = new List<string> { "click menu play", "show" };
         for (int i = 1; i <= 5; i++)
@@ -255,7 +255,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L8_HornPlaysAndIsDisarmedForFiveSeconds()
+    public void HornPlaysAndIsDisarmedForFiveSeconds()
     {
         string[] show = Run("click menu play", "enter horn", "exit horn", "enter horn", "show", "wait 4.9", "show", "wait 0.2", "show", "exit horn", "enter horn", "show");
         Assert.Contains("traffic: on audio playing\nhorn: on collider off", show[0]);
@@ -266,7 +266,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L9_WalkerStopsWhenTouchedAndWalksOnFromTheWaypointBefore()
+    public void WalkerStopsWhenTouchedAndWalksOnFromTheWaypointBefore()
     {
         string[] show = Run("click menu play", "wait 3", "enter walker", "show", "wait 3", "show", "exit walker", "wait 4.9", "show", "wait 1.1", "show",
             "enter walker", "exit walker", "wait 2", "enter walker", "wait 4", "show");
